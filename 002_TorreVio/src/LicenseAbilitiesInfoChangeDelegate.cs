@@ -1,0 +1,7 @@
+namespace TorreVio
+{
+    /// <summary>
+    /// Takes no arguments; the handler must re-read licence abilities itself.
+    /// </summary>
+    delegate void LicenseAbilitiesInfoChangeDelegate();
+}

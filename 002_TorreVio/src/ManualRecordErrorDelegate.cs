@@ -1,0 +1,17 @@
+using System.Runtime.InteropServices;
+
+using Galrarel;
+
+namespace TorreVio
+{
+    /// <summary>
+    /// Native-side callback: the strings arrive as pointers, and the bool is marshalled as one
+    /// byte.
+    /// </summary>
+    unsafe delegate void ManualRecordErrorDelegate(std.aj* nvrUuid, std.aj* deviceId, [MarshalAs(UnmanagedType.U1)] bool bIsManuallyRecording, AvgError_t error);
+
+    /// <summary>
+    /// Managed form of the callback above, with strings and AvgError in place of pointers.
+    /// </summary>
+    public delegate void ManualRecordErrorHandler(string nvrUuid, string deviceId, [MarshalAs(UnmanagedType.U1)]bool bIsManuallyRecording, AvgError error);
+}

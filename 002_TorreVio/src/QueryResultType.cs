@@ -1,0 +1,11 @@
+namespace TorreVio
+{
+    /// <summary>
+    /// Chooses what a query returns: events or text transactions.
+    /// </summary>
+    public enum QueryResultType
+    {
+        Events,
+        Transactions
+    }
+}

@@ -1,0 +1,14 @@
+namespace TorreVio
+{
+    /// <summary>
+    /// Completed, Cancelled and Failure are end states; the first two are not.
+    /// </summary>
+    public enum QueryState
+    {
+        Initializing,
+        Executing,
+        Completed,
+        Cancelled,
+        Failure,
+    }
+}

@@ -1,0 +1,7 @@
+namespace TorreVio
+{
+    /// <summary>
+    /// Takes no arguments; handlers query the stream for audio state.
+    /// </summary>
+    delegate void StreamAudioAvailableDelegate();
+}

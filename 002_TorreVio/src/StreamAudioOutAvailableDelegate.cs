@@ -1,0 +1,7 @@
+namespace TorreVio
+{
+    /// <summary>
+    /// Takes no arguments; it signals that audio output is available.
+    /// </summary>
+    delegate void StreamAudioOutAvailableDelegate();
+}

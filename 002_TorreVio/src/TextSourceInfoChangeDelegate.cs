@@ -1,0 +1,7 @@
+namespace TorreVio
+{
+    /// <summary>
+    /// Takes no arguments; handlers re-read text source info.
+    /// </summary>
+    delegate void TextSourceInfoChangeDelegate();
+}

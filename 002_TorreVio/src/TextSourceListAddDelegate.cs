@@ -1,0 +1,7 @@
+namespace TorreVio
+{
+    /// <summary>
+    /// The new source's id arrives as a native string pointer.
+    /// </summary>
+    unsafe delegate void TextSourceListAddDelegate(std.aj* addedTextSourceId);
+}

@@ -1,0 +1,7 @@
+namespace TorreVio
+{
+    /// <summary>
+    /// A general callback with no arguments.
+    /// </summary>
+    public delegate void VoidHandler();
+}
