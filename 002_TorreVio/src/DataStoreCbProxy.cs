@@ -18,7 +18,7 @@ namespace TorreVio
 		}
 
 		public unsafe void HandleDeviceListAdd(
-			StdString* addedDeviceId)
+			std.NativeString* addedDeviceId)
 		{
 			// Target is null once the store is collected, and the notice is then dropped.
 			DataStore dataStore = this.m_parent.Target as DataStore;
@@ -29,7 +29,7 @@ namespace TorreVio
 		}
 
 		public unsafe void HandleTextSourceListAdd(
-			StdString* addedTextSourceId)
+			std.NativeString* addedTextSourceId)
 		{
 			DataStore dataStore = this.m_parent.Target as DataStore;
 			if (dataStore != null)
@@ -39,7 +39,7 @@ namespace TorreVio
 		}
 
 		public unsafe void HandleTextSourceListRemove(
-			StdString* removedTextSourceId)
+			std.NativeString* removedTextSourceId)
 		{
 			DataStore dataStore = this.m_parent.Target as DataStore;
 			if (dataStore != null)

@@ -29,7 +29,7 @@ namespace TorreVio
 		/// duration of this call.
 		/// </summary>
 		public unsafe void HandleDeviceEntityListAdd(
-			StdString* addedEntityId)
+			std.NativeString* addedEntityId)
 		{
 			Device device = m_parent.Target as Device;
 			if (device != null)

@@ -61,8 +61,8 @@ namespace TorreVio
 		/// raise runs later, after these pointers may no longer be valid.
 		/// </summary>
 		public unsafe void HandleManualRecordStateChangeEvent(
-			StdString* nvrUuid,
-			StdString* deviceId,
+			std.NativeString* nvrUuid,
+			std.NativeString* deviceId,
 			bool bIsManuallyRecording)
 		{
 			// The order must match the ManualRecordStateChangeHandler parameters: nvrUuid,
@@ -79,8 +79,8 @@ namespace TorreVio
 		}
 
 		public unsafe void HandleManualRecordErrorEvent(
-			StdString* nvrUuid,
-			StdString* deviceId,
+			std.NativeString* nvrUuid,
+			std.NativeString* deviceId,
 			bool bIsManuallyRecording,
 			Galrarel.AvgError_t error)
 		{

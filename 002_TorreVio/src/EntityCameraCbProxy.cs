@@ -14,8 +14,8 @@ namespace TorreVio
 		}
 
 		public unsafe void HandleManualRecordStateChange(
-			StdString* nvrUuid,
-			StdString* deviceId,
+			std.NativeString* nvrUuid,
+			std.NativeString* deviceId,
 			bool bIsManuallyRecording)
 		{
 			// A collected camera, or a parent of another type, yields null and the notice is
@@ -29,8 +29,8 @@ namespace TorreVio
 		}
 
 		public unsafe void HandleManualRecordError(
-			StdString* nvrUuid,
-			StdString* deviceId,
+			std.NativeString* nvrUuid,
+			std.NativeString* deviceId,
 			bool bIsManuallyRecording,
 			Galrarel.AvgError_t error)
 		{

@@ -10,6 +10,54 @@ namespace TorreVio
 	/// </summary>
 	internal abstract class Event : IEvent, IDisposable
 	{
+		protected unsafe Event(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+		{
+			this.m_pNativeEvent = new Owl.AutoNativeEventPtr(pEvent, pDeleter);
+		}
+
+		/// <summary>
+		/// Reads a field of the native event by the name of the member that returns it.
+		/// </summary>
+		protected unsafe T Field_<T>(string name)
+		{
+			return Utils.NativeMethods.aar__object_event__get_field<T>(this.m_pNativeEvent.GetRef(), name);
+		}
+
+		public virtual string NvrUuid
+		{
+			get { return this.Field_<string>("NvrUuid"); }
+		}
+
+		public virtual ulong Id
+		{
+			get { return this.Field_<ulong>("Id"); }
+		}
+
+		public virtual ulong TriggeringEventId
+		{
+			get { return this.Field_<ulong>("TriggeringEventId"); }
+		}
+
+		public virtual ulong LinkedEventId
+		{
+			get { return this.Field_<ulong>("LinkedEventId"); }
+		}
+
+		public virtual DateTime TimeStamp
+		{
+			get { return this.Field_<DateTime>("TimeStamp"); }
+		}
+
+		public virtual string Name
+		{
+			get { return this.Field_<string>("Name"); }
+		}
+
+		public virtual string Message
+		{
+			get { return this.Field_<string>("Message"); }
+		}
+
 
 		/// <summary>
 		/// The native event handle. Category and LinkMode read through it, so both properties must
@@ -96,6 +144,11 @@ namespace TorreVio
 	/// </summary>
 	internal abstract class EventCategoryApplication : Event, IEventCategoryApplication
 	{
+		protected unsafe EventCategoryApplication(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		/// <summary>
 		/// The override chain forwards the disposing flag unchanged. The base call sits in finally
 		/// so it runs even if cleanup code added to the try block throws.
@@ -130,6 +183,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventApplicationServerStop : EventCategoryApplication, IEventApplicationServerStop
 	{
+		public unsafe EventApplicationServerStop(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -168,11 +226,61 @@ namespace TorreVio
 	/// </summary>
 	internal class EventApplicationLicenseExpiry : EventCategoryApplication, IEventApplicationLicenseExpiry
 	{
+		public unsafe EventApplicationLicenseExpiry(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual bool IsValid
+		{
+			get { return this.Field_<bool>("IsValid"); }
+		}
+
+		public virtual int DaysTillExpiry
+		{
+			get { return this.Field_<int>("DaysTillExpiry"); }
+		}
+
+		public virtual ushort RemainingDeviceConnections
+		{
+			get { return this.Field_<ushort>("RemainingDeviceConnections"); }
+		}
+
+		public virtual ushort RemainingLANClients
+		{
+			get { return this.Field_<ushort>("RemainingLANClients"); }
+		}
+
+		public virtual ushort RemainingLprChannels
+		{
+			get { return this.Field_<ushort>("RemainingLprChannels"); }
+		}
+
+		public virtual ushort RemainingSdkClients
+		{
+			get { return this.Field_<ushort>("RemainingSdkClients"); }
+		}
+
+		public virtual ushort RemainingIntegrationClients
+		{
+			get { return this.Field_<ushort>("RemainingIntegrationClients"); }
+		}
+
+		public virtual ushort RemainingAudioChannels
+		{
+			get { return this.Field_<ushort>("RemainingAudioChannels"); }
+		}
+
+		public virtual ushort RemainingTextTransactSources
+		{
+			get { return this.Field_<ushort>("RemainingTextTransactSources"); }
+		}
+
 		public override EventType Type
 		{
 			get
 			{
-				return EventType.ApplicationServerStop;
+				return EventType.ApplicationLicenseExpiry;
 			}
 		}
 
@@ -207,6 +315,16 @@ namespace TorreVio
 	/// </summary>
 	internal abstract class EventCategoryDatabase : Event, IEventCategoryDatabase
 	{
+		protected unsafe EventCategoryDatabase(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string DatabaseName
+		{
+			get { return this.Field_<string>("DatabaseName"); }
+		}
+
 		/// <summary>
 		/// The base call sits in finally so the native handle is still released if code added to
 		/// the try block throws.
@@ -241,6 +359,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDatabaseEnvironmentRecovered : EventCategoryDatabase, IEventDatabaseEnvironmentRecovered
 	{
+		public unsafe EventDatabaseEnvironmentRecovered(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -279,6 +402,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDatabaseEnvironmentDeleted : EventCategoryDatabase, IEventDatabaseEnvironmentDeleted
 	{
+		public unsafe EventDatabaseEnvironmentDeleted(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -317,6 +445,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDatabaseEnvironmentDeletedWithDbs : EventCategoryDatabase, IEventDatabaseEnvironmentDeletedWithDbs
 	{
+		public unsafe EventDatabaseEnvironmentDeletedWithDbs(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -355,6 +488,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDatabaseReindex : EventCategoryDatabase, IEventDatabaseReindex
 	{
+		public unsafe EventDatabaseReindex(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -393,6 +531,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDatabaseLost : EventCategoryDatabase, IEventDatabaseLost
 	{
+		public unsafe EventDatabaseLost(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -432,6 +575,21 @@ namespace TorreVio
 	/// </summary>
 	internal abstract class EventCategoryDevice : Event, IEventCategoryDevice
 	{
+		protected unsafe EventCategoryDevice(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string DeviceId
+		{
+			get { return this.Field_<string>("DeviceId"); }
+		}
+
+		public virtual string DeviceName
+		{
+			get { return this.Field_<string>("DeviceName"); }
+		}
+
 		/// <summary>
 		/// The disposing flag is passed through unchanged, so only the disposing path reaches the
 		/// pointer release in Event.
@@ -466,6 +624,16 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceCommunicationLost : EventCategoryDevice, IEventDeviceCommunicationLost
 	{
+		public unsafe EventDeviceCommunicationLost(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual RebootReason Reason
+		{
+			get { return this.Field_<RebootReason>("Reason"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -504,6 +672,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceConnectionError : EventCategoryDevice, IEventDeviceConnectionError
 	{
+		public unsafe EventDeviceConnectionError(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -542,6 +715,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceDigitalInputOff : EventCategoryDevice, IEventDeviceDigitalInputOff
 	{
+		public unsafe EventDeviceDigitalInputOff(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -580,6 +758,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceDigitalInputOn : EventCategoryDevice, IEventDeviceDigitalInputOn
 	{
+		public unsafe EventDeviceDigitalInputOn(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -618,6 +801,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceFwUpgradeError : EventCategoryDevice, IEventDeviceFwUpgradeError
 	{
+		public unsafe EventDeviceFwUpgradeError(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -656,6 +844,26 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceLprMatch : EventCategoryDevice, IEventDeviceLprMatch
 	{
+		public unsafe EventDeviceLprMatch(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string DetectedLicensePlate
+		{
+			get { return this.Field_<string>("DetectedLicensePlate"); }
+		}
+
+		public virtual string CandidateLicensePlate
+		{
+			get { return this.Field_<string>("CandidateLicensePlate"); }
+		}
+
+		public virtual float Confidence
+		{
+			get { return this.Field_<float>("Confidence"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -694,6 +902,21 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceLprPlateFound : EventCategoryDevice, IEventDeviceLprPlateFound
 	{
+		public unsafe EventDeviceLprPlateFound(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string LicensePlateString
+		{
+			get { return this.Field_<string>("LicensePlateString"); }
+		}
+
+		public virtual float Confidence
+		{
+			get { return this.Field_<float>("Confidence"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -732,6 +955,21 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceLprPlateLost : EventCategoryDevice, IEventDeviceLprPlateLost
 	{
+		public unsafe EventDeviceLprPlateLost(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string LicensePlateString
+		{
+			get { return this.Field_<string>("LicensePlateString"); }
+		}
+
+		public virtual float Confidence
+		{
+			get { return this.Field_<float>("Confidence"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -770,6 +1008,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceMotionStart : EventCategoryDevice, IEventDeviceMotionStart
 	{
+		public unsafe EventDeviceMotionStart(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -808,6 +1051,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceMotionStop : EventCategoryDevice, IEventDeviceMotionStop
 	{
+		public unsafe EventDeviceMotionStop(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -846,6 +1094,16 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceNoData : EventCategoryDevice, IEventDeviceNoData
 	{
+		public unsafe EventDeviceNoData(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual ValueType NoDataDuration
+		{
+			get { return this.Field_<ValueType>("NoDataDuration"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -884,6 +1142,16 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceRecordInterrupted : EventCategoryDevice, IEventDeviceRecordInterrupted
 	{
+		public unsafe EventDeviceRecordInterrupted(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual ValueType LastRecordingTime
+		{
+			get { return this.Field_<ValueType>("LastRecordingTime"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -922,6 +1190,16 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceTextTransactionEnd : EventCategoryDevice, IEventDeviceTextTransactionEnd
 	{
+		public unsafe EventDeviceTextTransactionEnd(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string TextSourceId
+		{
+			get { return this.Field_<string>("TextSourceId"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -960,6 +1238,16 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceTextTransactionStart : EventCategoryDevice, IEventDeviceTextTransactionStart
 	{
+		public unsafe EventDeviceTextTransactionStart(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string TextSourceId
+		{
+			get { return this.Field_<string>("TextSourceId"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -998,6 +1286,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceVideoSignalLost : EventCategoryDevice, IEventDeviceVideoSignalLost
 	{
+		public unsafe EventDeviceVideoSignalLost(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1036,6 +1329,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventDeviceVideoSignalRestored : EventCategoryDevice, IEventDeviceVideoSignalRestored
 	{
+		public unsafe EventDeviceVideoSignalRestored(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1075,6 +1373,11 @@ namespace TorreVio
 	/// </summary>
 	internal abstract class EventCategoryStorage : Event, IEventCategoryStorage
 	{
+		protected unsafe EventCategoryStorage(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		/// <summary>
 		/// The base call sits in finally so release is reached even if code added to the try block
 		/// throws.
@@ -1109,6 +1412,16 @@ namespace TorreVio
 	/// </summary>
 	internal class EventStorageBackupEnded : EventCategoryStorage, IEventStorageBackupEnded
 	{
+		public unsafe EventStorageBackupEnded(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual BackupStateFlags Flags
+		{
+			get { return this.Field_<BackupStateFlags>("Flags"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1147,6 +1460,16 @@ namespace TorreVio
 	/// </summary>
 	internal class EventStorageCreateBookmarkFailed : EventCategoryStorage, IEventStorageCreateBookmarkFailed
 	{
+		public unsafe EventStorageCreateBookmarkFailed(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string BookmarkName
+		{
+			get { return this.Field_<string>("BookmarkName"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1185,6 +1508,21 @@ namespace TorreVio
 	/// </summary>
 	internal class EventStorageLowDiskSpace : EventCategoryStorage, IEventStorageLowDiskSpace
 	{
+		public unsafe EventStorageLowDiskSpace(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string VolumeRoot
+		{
+			get { return this.Field_<string>("VolumeRoot"); }
+		}
+
+		public virtual float PercentOfTargetSize
+		{
+			get { return this.Field_<float>("PercentOfTargetSize"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1223,6 +1561,21 @@ namespace TorreVio
 	/// </summary>
 	internal class EventStorageVolumeFailed : EventCategoryStorage, IEventStorageVolumeFailed
 	{
+		public unsafe EventStorageVolumeFailed(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string VolumePath
+		{
+			get { return this.Field_<string>("VolumePath"); }
+		}
+
+		public virtual StorageVolumeFailedReason Reason
+		{
+			get { return this.Field_<StorageVolumeFailedReason>("Reason"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1261,6 +1614,16 @@ namespace TorreVio
 	/// </summary>
 	internal class EventStorageVolumeRestored : EventCategoryStorage, IEventStorageVolumeRestored
 	{
+		public unsafe EventStorageVolumeRestored(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string VolumePath
+		{
+			get { return this.Field_<string>("VolumePath"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1299,6 +1662,26 @@ namespace TorreVio
 	/// </summary>
 	internal class EventStorageWriteQueueFull : EventCategoryStorage, IEventStorageWriteQueueFull
 	{
+		public unsafe EventStorageWriteQueueFull(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string DeviceId
+		{
+			get { return this.Field_<string>("DeviceId"); }
+		}
+
+		public virtual DateTime BeginTime
+		{
+			get { return this.Field_<DateTime>("BeginTime"); }
+		}
+
+		public virtual bool IsBlocked
+		{
+			get { return this.Field_<bool>("IsBlocked"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1337,6 +1720,21 @@ namespace TorreVio
 	/// </summary>
 	internal class EventStorageWritesBlocked : EventCategoryStorage, IEventStorageWritesBlocked
 	{
+		public unsafe EventStorageWritesBlocked(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string DeviceId
+		{
+			get { return this.Field_<string>("DeviceId"); }
+		}
+
+		public virtual DateTime BeginTime
+		{
+			get { return this.Field_<DateTime>("BeginTime"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1375,6 +1773,26 @@ namespace TorreVio
 	/// </summary>
 	internal class EventStorageWritesFailed : EventCategoryStorage, IEventStorageWritesFailed
 	{
+		public unsafe EventStorageWritesFailed(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string DeviceId
+		{
+			get { return this.Field_<string>("DeviceId"); }
+		}
+
+		public virtual string VolumePath
+		{
+			get { return this.Field_<string>("VolumePath"); }
+		}
+
+		public virtual uint NumFailed
+		{
+			get { return this.Field_<uint>("NumFailed"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1414,6 +1832,11 @@ namespace TorreVio
 	/// </summary>
 	internal abstract class EventCategorySystem : Event, IEventCategorySystem
 	{
+		protected unsafe EventCategorySystem(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		/// <summary>
 		/// The disposing flag is forwarded unchanged. The base call sits in finally so the native
 		/// handle is still released if code added to the try block throws.
@@ -1448,6 +1871,21 @@ namespace TorreVio
 	/// </summary>
 	internal class EventSystemEmailError : EventCategorySystem, IEventSystemEmailError
 	{
+		public unsafe EventSystemEmailError(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual IEmailMessage Email
+		{
+			get { return this.Field_<IEmailMessage>("Email"); }
+		}
+
+		public virtual ISmtpSettings Smtp
+		{
+			get { return this.Field_<ISmtpSettings>("Smtp"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1486,6 +1924,26 @@ namespace TorreVio
 	/// </summary>
 	internal class EventSystemHardwareError : EventCategorySystem, IEventSystemHardwareError
 	{
+		public unsafe EventSystemHardwareError(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string Description
+		{
+			get { return this.Field_<string>("Description"); }
+		}
+
+		public virtual string TrapObjectId
+		{
+			get { return this.Field_<string>("TrapObjectId"); }
+		}
+
+		public virtual string ObjectId
+		{
+			get { return this.Field_<string>("ObjectId"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1524,6 +1982,21 @@ namespace TorreVio
 	/// </summary>
 	internal class EventSystemNetworkError : EventCategorySystem, IEventSystemNetworkError
 	{
+		public unsafe EventSystemNetworkError(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual INetworkInterface Interface
+		{
+			get { return this.Field_<INetworkInterface>("Interface"); }
+		}
+
+		public virtual ushort Port
+		{
+			get { return this.Field_<ushort>("Port"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1562,6 +2035,16 @@ namespace TorreVio
 	/// </summary>
 	internal class EventSystemNetworkInterfaceRemoved : EventCategorySystem, IEventSystemNetworkInterfaceRemoved
 	{
+		public unsafe EventSystemNetworkInterfaceRemoved(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual INetworkInterface Interface
+		{
+			get { return this.Field_<INetworkInterface>("Interface"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1600,6 +2083,16 @@ namespace TorreVio
 	/// </summary>
 	internal class EventSystemPluginLoadError : EventCategorySystem, IEventSystemPluginLoadError
 	{
+		public unsafe EventSystemPluginLoadError(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string PluginName
+		{
+			get { return this.Field_<string>("PluginName"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1639,6 +2132,21 @@ namespace TorreVio
 	/// </summary>
 	internal abstract class EventCategoryAlarm : Event, IEventCategoryAlarm
 	{
+		protected unsafe EventCategoryAlarm(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string AlarmId
+		{
+			get { return this.Field_<string>("AlarmId"); }
+		}
+
+		public virtual string AlarmName
+		{
+			get { return this.Field_<string>("AlarmName"); }
+		}
+
 		/// <summary>
 		/// The base call sits in finally so release is reached even if code added to the try block
 		/// throws.
@@ -1673,6 +2181,26 @@ namespace TorreVio
 	/// </summary>
 	internal class EventAlarmAcknowledged : EventCategoryAlarm, IEventAlarmAcknowledged
 	{
+		public unsafe EventAlarmAcknowledged(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual AlarmAcknowledgeType AcknowledgementType
+		{
+			get { return this.Field_<AlarmAcknowledgeType>("AcknowledgementType"); }
+		}
+
+		public virtual string Note
+		{
+			get { return this.Field_<string>("Note"); }
+		}
+
+		public virtual DateTime AcknowledgementTimeStamp
+		{
+			get { return this.Field_<DateTime>("AcknowledgementTimeStamp"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1711,6 +2239,21 @@ namespace TorreVio
 	/// </summary>
 	internal class EventAlarmAssigned : EventCategoryAlarm, IEventAlarmAssigned
 	{
+		public unsafe EventAlarmAssigned(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual uint UserId
+		{
+			get { return this.Field_<uint>("UserId"); }
+		}
+
+		public virtual string UserName
+		{
+			get { return this.Field_<string>("UserName"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1749,6 +2292,16 @@ namespace TorreVio
 	/// </summary>
 	internal class EventAlarmPurged : EventCategoryAlarm, IEventAlarmPurged
 	{
+		public unsafe EventAlarmPurged(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual string Note
+		{
+			get { return this.Field_<string>("Note"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1787,6 +2340,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventAlarmRecordEnd : EventCategoryAlarm, IEventAlarmRecordEnd
 	{
+		public unsafe EventAlarmRecordEnd(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1825,6 +2383,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventAlarmRecordStart : EventCategoryAlarm, IEventAlarmRecordStart
 	{
+		public unsafe EventAlarmRecordStart(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1863,6 +2426,21 @@ namespace TorreVio
 	/// </summary>
 	internal class EventAlarmTriggered : EventCategoryAlarm, IEventAlarmTriggered
 	{
+		public unsafe EventAlarmTriggered(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
+		public virtual AlarmTriggerType TriggerType
+		{
+			get { return this.Field_<AlarmTriggerType>("TriggerType"); }
+		}
+
+		public virtual DateTime TriggerTimeStamp
+		{
+			get { return this.Field_<DateTime>("TriggerTimeStamp"); }
+		}
+
 		public override EventType Type
 		{
 			get
@@ -1901,6 +2479,11 @@ namespace TorreVio
 	/// </summary>
 	internal class EventAlarmUnassigned : EventCategoryAlarm, IEventAlarmUnassigned
 	{
+		public unsafe EventAlarmUnassigned(Galrarel.db* pEvent, Owl.IAutoNativePtrDeleter* pDeleter)
+			: base(pEvent, pDeleter)
+		{
+		}
+
 		public override EventType Type
 		{
 			get

@@ -34,3 +34,29 @@ namespace TorreVio
         Failure = 5
     };
 }
+
+namespace TorreVio
+{
+    /// <summary>
+    /// The settings an export is created with.
+    /// </summary>
+    public class ExportParams
+    {
+    }
+
+    /// <summary>
+    /// The progress an export reports.
+    /// </summary>
+    public struct ExportProgress
+    {
+    }
+
+    public delegate void ExportProgressHandler(ExportProgress progress);
+
+    /// <summary>
+    /// What a requestor asks the server for.
+    /// </summary>
+    public class RequestParams
+    {
+    }
+}

@@ -8,6 +8,34 @@ namespace TorreVio
 		: DataStore
 		, IFileArchive
 	{
+		#region Construction
+
+		public FileArchive(
+			Invoker invoker,
+			Galrarel.NvrServer pNativeStore,
+			string fileArchivePath)
+			: base(invoker, pNativeStore)
+		{
+			this.m_fileArchivePath = fileArchivePath;
+			this.m_pCbProxy = new FileArchiveCbProxy(this);
+		}
+
+		#endregion Construction
+
+		#region Properties
+
+		public virtual bool IsOpen
+		{
+			get { return this.Valid; }
+		}
+
+		public virtual string FileArchivePath
+		{
+			get { return this.m_fileArchivePath; }
+		}
+
+		#endregion Properties
+
 		#region Events
 
 		//-------------------------------------------------------------------------
@@ -31,6 +59,12 @@ namespace TorreVio
 		#endregion Events
 
 		#region Publics
+
+		public virtual AvgError Close()
+		{
+			this.Dispose();
+			return AvgError.None;
+		}
 
 		/// <summary>
 		/// The event is raised asynchronously on the Invoker's thread rather than on the native
@@ -79,5 +113,7 @@ namespace TorreVio
 		}
 
 		#endregion Privates
+
+		private readonly string m_fileArchivePath;
 	}
 }

@@ -8,7 +8,7 @@ namespace TorreVio
     /// Native-side callback: the strings arrive as pointers, and the bool is marshalled as one
     /// byte.
     /// </summary>
-    unsafe delegate void ManualRecordErrorDelegate(std.aj* nvrUuid, std.aj* deviceId, [MarshalAs(UnmanagedType.U1)] bool bIsManuallyRecording, AvgError_t error);
+    unsafe delegate void ManualRecordErrorDelegate(std.NativeString* nvrUuid, std.NativeString* deviceId, [MarshalAs(UnmanagedType.U1)] bool bIsManuallyRecording, AvgError_t error);
 
     /// <summary>
     /// Managed form of the callback above, with strings and AvgError in place of pointers.

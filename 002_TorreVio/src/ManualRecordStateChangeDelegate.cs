@@ -7,7 +7,7 @@ namespace TorreVio
     /// <summary>
     /// Native-side callback; the U1 attribute makes the bool one byte wide.
     /// </summary>
-    unsafe delegate void ManualRecordStateChangeDelegate(std.aj* nvrUuid, std.aj* deviceId, [MarshalAs(UnmanagedType.U1)] bool bIsManuallyRecording);
+    unsafe delegate void ManualRecordStateChangeDelegate(std.NativeString* nvrUuid, std.NativeString* deviceId, [MarshalAs(UnmanagedType.U1)] bool bIsManuallyRecording);
 
     /// <summary>
     /// Managed counterpart of the callback above, with plain strings.

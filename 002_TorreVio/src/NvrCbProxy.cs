@@ -34,7 +34,7 @@ namespace TorreVio
 		}
 
 		public unsafe void HandleAlarmListAdd(
-			StdString* addedAlarmId)
+			std.NativeString* addedAlarmId)
 		{
 			// Notices that arrive after the Nvr was collected are dropped.
 			Nvr pNvr = m_parent.Target as Nvr;
@@ -45,7 +45,7 @@ namespace TorreVio
 		}
 
 		public unsafe void HandleAlarmListRemove(
-			StdString* removedAlarmId)
+			std.NativeString* removedAlarmId)
 		{
 			Nvr pNvr = m_parent.Target as Nvr;
 			if (pNvr != null)

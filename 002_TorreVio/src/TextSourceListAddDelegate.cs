@@ -3,5 +3,5 @@ namespace TorreVio
     /// <summary>
     /// The new source's id arrives as a native string pointer.
     /// </summary>
-    unsafe delegate void TextSourceListAddDelegate(std.aj* addedTextSourceId);
+    unsafe delegate void TextSourceListAddDelegate(std.NativeString* addedTextSourceId);
 }

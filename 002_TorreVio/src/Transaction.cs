@@ -12,6 +12,35 @@ namespace TorreVio
 
 		protected readonly Owl.rt m_pNativeTransaction;
 
+		public Transaction(Owl.rt pNativeTransaction)
+		{
+			this.m_pNativeTransaction = pNativeTransaction;
+		}
+
+		public virtual string TextSourceId
+		{
+			get { return this.m_pNativeTransaction.TextSourceId; }
+		}
+
+		public virtual string TextSourceName
+		{
+			get { return this.m_pNativeTransaction.TextSourceName; }
+		}
+
+		public virtual DateTime TransactionStart
+		{
+			get { return this.m_pNativeTransaction.Start; }
+		}
+
+		public virtual DateTime TransactionEnd
+		{
+			get { return this.m_pNativeTransaction.End; }
+		}
+
+		public virtual System.Collections.Generic.List<ITransactionLine> Lines
+		{
+			get { return this.m_pNativeTransaction.Lines; }
+		}
 
 		#region IDisposable
 

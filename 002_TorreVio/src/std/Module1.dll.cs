@@ -42,9 +42,6 @@ namespace std
 
 internal partial class Module1
 {
-	[DllImport("", CallingConvention=CallingConvention.ThisCall, EntryPoint="", SetLastError=true), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
-	public static extern unsafe std.NativeString* AssignNativeString(std.NativeString* target, std.NativeString* source);
-
 	internal static unsafe wf* CreateQueryResponseFrameHandle(wf* handle, TorreVio.QueryResponseFrameDelegate callback)
 	{
 		*(int*)handle = (int)(IntPtr)GCHandle.Alloc(callback);
@@ -1025,7 +1022,7 @@ namespace TorreVio
 		}
 
 		/// <summary>
-		/// With default mouse behaviour off or the action set to DoNothing, the cursor is cleared
+		/// With default mouse behaviour off or the action set to None, the cursor is cleared
 		/// to null, which lets WM_SETCURSOR fall through to the default.
 		/// </summary>
 		private void ResetCursor_()
@@ -1033,7 +1030,7 @@ namespace TorreVio
 			if (this.m_bAutoMouse)
 			{
 				ImagePanelMouseAction imagePanelMouseAction = this.m_mouseAction;
-				if (imagePanelMouseAction != ImagePanelMouseAction.DoNothing)
+				if (imagePanelMouseAction != ImagePanelMouseAction.None)
 				{
 					if (this.m_bPanning)
 					{
