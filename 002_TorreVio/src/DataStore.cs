@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace TorreVio
 {
@@ -122,29 +123,13 @@ namespace TorreVio
 		public virtual IEntity GetEntityById(
 			string deviceId)
 		{
-			foreach (IDevice device in this.Devices)
-			{
-				IEntity entity = device.GetEntityById(deviceId);
-				if (entity != null)
-				{
-					return entity;
-				}
-			}
-			return null;
+			return this.Devices.Select(d => d.GetEntityById(deviceId)).FirstOrDefault(e => e != null);
 		}
 
 		public virtual IEntity GetEntityByLogicalId(
 			uint logicalId)
 		{
-			foreach (IDevice device in this.Devices)
-			{
-				IEntity entity = device.GetEntityByLogicalId(logicalId);
-				if (entity != null)
-				{
-					return entity;
-				}
-			}
-			return null;
+			return this.Devices.Select(d => d.GetEntityByLogicalId(logicalId)).FirstOrDefault(e => e != null);
 		}
 
 		public virtual ITextSource GetTextSourceById(

@@ -285,9 +285,13 @@ namespace Galrarel
 		{
 			AvgError error = this.Check(PtzCapapabilities.HasPresets);
 			int found = this.Presets.FindIndex(p => p.index == presetIndex);
-			if (error != AvgError.None || (action != PtzPresetAction.PresetSet && found < 0))
+			if (error != AvgError.None)
 			{
-				return error != AvgError.None ? error : AvgError.NotFound;
+				return error;
+			}
+			if (found < 0 && action != PtzPresetAction.PresetSet)
+			{
+				return AvgError.NotFound;
 			}
 			if (action == PtzPresetAction.PresetGoto)
 			{
