@@ -39,12 +39,6 @@ namespace Tests
             return nvr;
         }
 
-        /// <summary>Waits for an event raised on the SDK thread, and says whether it was.</summary>
-        private static bool RaisedOnSdkThread(ManualResetEventSlim raised, Func<bool> onSdkThread)
-        {
-            return raised.Wait(3000) && onSdkThread();
-        }
-
         [Fact]
         public void StartPumpsTheSdkThreadAndShutdownStopsIt()
         {
@@ -52,7 +46,7 @@ namespace Tests
             var raised = new ManualResetEventSlim();
             _center.NvrListAdd += uuid => { onSdkThread = !Invoker.InvokeObject.InvokeRequired; raised.Set(); };
             _center.AddNvr(_server);
-            Assert.True(RaisedOnSdkThread(raised, () => onSdkThread));
+            Assert.True(raised.Wait(3000) && onSdkThread);
 
             _sdk.Shutdown();
             Assert.False(Invoker.IsCreated);
