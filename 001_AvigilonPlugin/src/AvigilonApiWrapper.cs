@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Linq;
 using TorreVio;
-using Avigilon;
 using AvigilonPlugin.Enums;
 using AvigilonPlugin.Models;
 using System.Net;
@@ -124,7 +123,7 @@ namespace AvigilonPlugin
                     if (camera.AvCamera == null) Thread.Sleep(250);
                 }
 
-                pViewer = camera.Server.ControlCenter.CreateStreamGroup(PlaybackMode.Absolute);
+                pViewer = camera.Server.ControlCenter.CreateStreamGroup(PlaybackMode.Recorded);
                 if (pViewer != null)
                 {
                     // Playback is bounded to the begin and end times and starts at the begin time.
@@ -132,18 +131,16 @@ namespace AvigilonPlugin
 
                     timeout = DateTime.Now + new TimeSpan(0, 0, 2);
                     newW = null;
-                    // Retries for up to two seconds, but m_streamWindow is only assigned after the
-                    // loop, so the condition stays true and the loop keeps calling
-                    // CreateStreamWindow until the timeout; only the last newW is kept.
-                    while (m_streamWindow == null && DateTime.Now < timeout)
+                    // Retries for up to two seconds until the first stream window is obtained.
+                    while (newW == null && DateTime.Now < timeout)
                     {
-                        camera.Server.ControlCenter.CreateStreamWindow((IEntity)camera.AvCamera, pViewer, out newW);
+                        camera.Server.ControlCenter.CreateStreamWindow(camera.AvCamera, pViewer, out newW);
                         Thread.Sleep(250);
                     }
                     m_streamWindow = newW;
                     if (m_streamWindow != null)
                     {
-                        m_streamWindow.Overlays = Overlay.ImageInfo;
+                        m_streamWindow.Overlays = Overlay.ImageTime;
                         m_streamWindow.Enable = true;
                     }
 
@@ -201,9 +198,9 @@ namespace AvigilonPlugin
                 {
                     timeout = DateTime.Now + new TimeSpan(0, 0, 2);
                     IStreamWindow newW = null;
-                    while (m_streamWindow == null && DateTime.Now < timeout)
+                    while (newW == null && DateTime.Now < timeout)
                     {
-                        camera.Server.ControlCenter.CreateStreamWindow((IEntity)camera.AvCamera, pViewer, out newW);
+                        camera.Server.ControlCenter.CreateStreamWindow(camera.AvCamera, pViewer, out newW);
                         Thread.Sleep(250);
                     }
                     m_streamWindow = newW;
@@ -321,7 +318,7 @@ namespace AvigilonPlugin
             else
             {
                 // Logs in only when the session is not already authenticated.
-                if (server.NVR.Authenticated == false && (server.NVR.Login(server.UserName, server.Password, 0) != LoginResult.LoginResult_Success))
+                if (server.NVR.Authenticated == false && (server.NVR.Login(server.UserName, server.Password, 0) != LoginResult.Successful))
                 {
                     result = ResultCode.ResultCode_Failure;
                 }
@@ -333,7 +330,7 @@ namespace AvigilonPlugin
                     if (isNew == true)
                     {
                         server.NVR.Logout();
-                        if (server.NVR.Login(server.UserName, server.Password, 0) != LoginResult.LoginResult_Success)
+                        if (server.NVR.Login(server.UserName, server.Password, 0) != LoginResult.Successful)
                         {
                             result = ResultCode.ResultCode_Failure;
                         }
@@ -500,7 +497,7 @@ namespace AvigilonPlugin
 
                     foreach (IEntity entity in nvrDevices[i].Entities)
                     {
-                        if (entity.Type == EntityType.VideoChannel)
+                        if (entity.Type == EntityType.Camera)
                         {
                             cd.DeviceID = entity.DeviceId;
                             cd.LogicalID = entity.LogicalId;
@@ -515,9 +512,9 @@ namespace AvigilonPlugin
                                 PtzCapapabilities caps = entPtz.Capabilities;
                                 // Each flag is true when its capability bit is set in the PTZ
                                 // entity's capabilities.
-                                cd.IsPTEnabled = !((caps & PtzCapapabilities.PanTilt) == (PtzCapapabilities)0);
-                                cd.IsZEnabled = !((caps & PtzCapapabilities.Zoom) == (PtzCapapabilities)0);
-                                cd.IsSIMEnabled = (!((caps & PtzCapapabilities.SidelongMotion) == (PtzCapapabilities)0));
+                                cd.IsPTEnabled = !((caps & PtzCapapabilities.HasPanTilt) == (PtzCapapabilities)0);
+                                cd.IsZEnabled = !((caps & PtzCapapabilities.HasZoomControl) == (PtzCapapabilities)0);
+                                cd.IsSIMEnabled = (!((caps & PtzCapapabilities.HasSimPanTilt) == (PtzCapapabilities)0));
                             }
                         }
                     }

@@ -58,12 +58,12 @@ namespace AvigilonPlugin
         private GotoPresetConfig _gotoPresetControl;
 
         private static SdkInitParams initParams;
-        private static AvigilonSdk m_sdk;
-        private static IAvigilonControlCenter m_controlCenter;
+        private static GalrarelSdkImpl m_sdk;
+        private static IGalrarelControlCenter m_controlCenter;
 
         public static Logger Log { get { return _log; } }
 
-        public static IAvigilonControlCenter ControlCenter { get { return m_controlCenter; } }
+        public static IGalrarelControlCenter ControlCenter { get { return m_controlCenter; } }
 
         public override event EventHandler<StateChangedEventArgs> StateChanged;
 
@@ -83,7 +83,7 @@ namespace AvigilonPlugin
             initParams.ServiceMode = false;
 
 
-            m_sdk = new AvigilonSdk();
+            m_sdk = new GalrarelSdkImpl();
             m_controlCenter = null;
 
             // The control center is created only when this DirectX library exists in the system

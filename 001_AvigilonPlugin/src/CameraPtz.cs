@@ -80,7 +80,7 @@ namespace AvigilonPlugin
                 {
                     // The preset id is cast to byte, so only 0 to 255 map directly; larger values
                     // wrap.
-                    if (_cameraModel.AvPtz.DoPtzPresetAction(PtzPresetAction.Move, (byte)presetId) == AvgError.None)
+                    if (_cameraModel.AvPtz.DoPtzPresetAction(PtzPresetAction.PresetGoto, (byte)presetId) == AvgError.None)
                     {
                         retVal = true;
                     }
@@ -138,7 +138,7 @@ namespace AvigilonPlugin
                 {
                     case PtzHoverRegion.PanLeftTiltUp:
                         {
-                            if (_cameraModel.AvPtz.MovePanTilt(PanTiltDirection.LeftUp, 0.5f) == AvgError.None)
+                            if (_cameraModel.AvPtz.MovePanTilt(PanTiltDirection.UpLeft, 0.5f) == AvgError.None)
                             {
                                 retVal = true;
                             }
@@ -146,7 +146,7 @@ namespace AvigilonPlugin
                         break;
                     case PtzHoverRegion.PanRightTiltUp:
                         {
-                            if (_cameraModel.AvPtz.MovePanTilt(PanTiltDirection.RightUp, 0.5f) == AvgError.None)
+                            if (_cameraModel.AvPtz.MovePanTilt(PanTiltDirection.UpRight, 0.5f) == AvgError.None)
                             {
                                 retVal = true;
                             }
@@ -154,7 +154,7 @@ namespace AvigilonPlugin
                         break;
                     case PtzHoverRegion.PanLeftTiltDown:
                         {
-                            if (_cameraModel.AvPtz.MovePanTilt(PanTiltDirection.LeftDown, 0.5f) == AvgError.None)
+                            if (_cameraModel.AvPtz.MovePanTilt(PanTiltDirection.DownLeft, 0.5f) == AvgError.None)
                             {
                                 retVal = true;
                             }
@@ -162,7 +162,7 @@ namespace AvigilonPlugin
                         break;
                     case PtzHoverRegion.PanRightTiltDown:
                         {
-                            if (_cameraModel.AvPtz.MovePanTilt(PanTiltDirection.RightDown, 0.5f) == AvgError.None)
+                            if (_cameraModel.AvPtz.MovePanTilt(PanTiltDirection.DownRight, 0.5f) == AvgError.None)
                             {
                                 retVal = true;
                             }

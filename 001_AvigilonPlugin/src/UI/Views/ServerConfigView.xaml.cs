@@ -8,7 +8,7 @@ namespace AvigilonPlugin.UI.Views
 	/// <summary>
 	/// Interaction logic for ServerConfigView.xaml
 	/// </summary>
-	public partial class ServerConfigView : UserControl
+	public partial class ServerConfigView : UserControl, IDisposable
 	{
 		public ServerConfigView()
 		{
@@ -21,6 +21,15 @@ namespace AvigilonPlugin.UI.Views
         public ServerConfigView(ServerConfigViewModel viewModel) : this()
         {
             this.DataContext = viewModel;
+            _passwordBox.Password = viewModel.Password ?? string.Empty;
+        }
+
+        /// <summary>
+        /// A password box can't be bound, so its changes are handed to the model here.
+        /// </summary>
+        private void PasswordBox_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((ServerConfigViewModel)this.DataContext).Password = _passwordBox.Password;
         }
 
         /// <summary>

@@ -1,0 +1,9 @@
+namespace AvigilonPlugin.Enums
+{
+    public enum LogTypes
+    {
+        Error,
+        Info,
+        Debug
+    }
+}

@@ -1,0 +1,8 @@
+namespace AvigilonPlugin.Enums
+{
+    public enum ResultCode
+    {
+        ResultCode_Success,
+        ResultCode_Failure
+    }
+}
