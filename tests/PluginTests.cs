@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -85,6 +86,16 @@ namespace Tests
             Assert.Null(VideoActionBase.CreateFromXML("<action><actiontype>2</actiontype></action>"));
             Assert.Null(VideoActionBase.CreateFromXML("<action><actiontype>1</actiontype></action>"));
             Assert.Null(VideoActionBase.CreateFromXML("<action><actiontype>99</actiontype><presetid>1</presetid></action>"));
+        }
+
+        [Fact]
+        public void SpecificationGivesTheHostTheActionIdsALicenceElementAndTheIcons()
+        {
+            XDocument spec = XDocument.Parse(AvigilonPlugin.Properties.Resources.PluginSpecs);
+            Assert.Single(spec.Descendants("license"));
+            Assert.Equal(Enum.GetValues(typeof(VideoAction)).Cast<short>().Where(id => id != 0),
+                         spec.Descendants("action").Select(action => (short)(int)action.Attribute("id")));
+            Assert.Equal(new Size(48, 48), AvigilonPlugin.Properties.Resources.double_cam_48.Size);
         }
 
         [Fact]
