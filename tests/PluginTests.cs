@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -21,23 +20,8 @@ namespace Tests
     /// The plug-in's classes as AvigilonVideo joins them, over the stand-in server, where Mono can
     /// run them (AvigilonVideo itself and the WPF views can't be loaded here).
     /// </summary>
-    public class PluginTests : IDisposable
+    public class PluginTests : SdkSession
     {
-        private readonly GalrarelSdkImpl _sdk = new GalrarelSdkImpl();
-        private readonly IGalrarelControlCenter _center;
-        private readonly IPEndPoint _endPoint = Galrarel.NvrServer.EndPoints.First();
-
-        public PluginTests()
-        {
-            _center = _sdk.CreateInstance(new SdkInitParams(4, 8));
-        }
-
-        public void Dispose()
-        {
-            _center.Dispose();
-            _sdk.Shutdown();
-        }
-
         private static XElement ServerXml(string host, string port, string user)
         {
             return new XElement("server", new XElement("hostorip", host), new XElement("port", port),
@@ -48,7 +32,7 @@ namespace Tests
         {
             ServerModel server;
             string message;
-            Assert.True(ServerModel.TryParse(ServerXml(_endPoint.Address.ToString(), _endPoint.Port.ToString(), "admin"), out server, out message));
+            Assert.True(ServerModel.TryParse(ServerXml(_server.Address.ToString(), _server.Port.ToString(), "admin"), out server, out message));
             return server;
         }
 
@@ -58,9 +42,7 @@ namespace Tests
         private ServerModel LoggedInServer()
         {
             ServerModel server = Server();
-            _center.AddNvr(_endPoint);
-            server.NVR = _center.GetNvr(_endPoint.Address);
-            Assert.Equal(LoginResult.Successful, server.NVR.Login("admin", "admin-pass", 0));
+            server.NVR = LoggedIn();
             return server;
         }
 

@@ -12,15 +12,15 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The SDK's jobs from its own entry, over the stand-in server that the data file setting names.
+    /// An SDK instance for each test, and the stand-in server that the data file setting names.
     /// </summary>
-    public class SdkTests : IDisposable
+    public abstract class SdkSession : IDisposable
     {
-        private readonly GalrarelSdkImpl _sdk = new GalrarelSdkImpl();
-        private readonly IGalrarelControlCenter _center;
-        private readonly IPEndPoint _server = Galrarel.NvrServer.EndPoints.First();
+        protected readonly GalrarelSdkImpl _sdk = new GalrarelSdkImpl();
+        protected readonly IGalrarelControlCenter _center;
+        protected readonly IPEndPoint _server = Galrarel.NvrServer.EndPoints.First();
 
-        public SdkTests()
+        protected SdkSession()
         {
             _center = _sdk.CreateInstance(new SdkInitParams(4, 8));
         }
@@ -31,14 +31,20 @@ namespace Tests
             _sdk.Shutdown();
         }
 
-        private INvr LoggedIn()
+        protected INvr LoggedIn()
         {
             _center.AddNvr(_server);
             INvr nvr = _center.GetNvr(_server.Address);
             Assert.Equal(LoginResult.Successful, nvr.Login("admin", "admin-pass", 0));
             return nvr;
         }
+    }
 
+    /// <summary>
+    /// The SDK's jobs from its own entry.
+    /// </summary>
+    public class SdkTests : SdkSession
+    {
         [Fact]
         public void StartPumpsTheSdkThreadAndShutdownStopsIt()
         {
