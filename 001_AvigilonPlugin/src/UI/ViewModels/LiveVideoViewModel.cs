@@ -42,7 +42,7 @@ namespace AvigilonPlugin.UI.ViewModels
                     _streamGroup = streamGroup;
                     _ptz = ptz;
                     if (_disposed)
-                        Release();
+                        Dispose();
                 }
             });
         }
@@ -79,18 +79,13 @@ namespace AvigilonPlugin.UI.ViewModels
             lock (_lock)
             {
                 _disposed = true;
-                Release();
+                if (_streamGroup != null)
+                    _streamGroup.Dispose();
+                if (_ptz != null)
+                    _ptz.Dispose();
+                _streamGroup = null;
+                _ptz = null;
             }
-        }
-
-        private void Release()
-        {
-            if (_streamGroup != null)
-                _streamGroup.Dispose();
-            if (_ptz != null)
-                _ptz.Dispose();
-            _streamGroup = null;
-            _ptz = null;
         }
     }
 }
