@@ -55,9 +55,17 @@ namespace AvigilonPlugin.Models
         }
 
         /// <summary>
-        /// Checks that the configuration names a host, a port from 1 to 65535 and a user.
+        /// Checks that the configuration names a host, a port from 1 to 65535 and a user; for a
+        /// camera's configuration, checks the server's that it holds.
         /// </summary>
         public static bool Validate(XElement serverElement, out string errorMessage)
+        {
+            if (serverElement != null && serverElement.Name == "camera")
+                return ValidateServer(serverElement.Element(XML_Server), out errorMessage);
+            return ValidateServer(serverElement, out errorMessage);
+        }
+
+        private static bool ValidateServer(XElement serverElement, out string errorMessage)
         {
             errorMessage = string.Empty;
             int port;
@@ -78,7 +86,7 @@ namespace AvigilonPlugin.Models
         public static bool TryParse(XElement serverElement, out ServerModel server, out string errorMessage)
         {
             server = null;
-            if (!Validate(serverElement, out errorMessage))
+            if (!ValidateServer(serverElement, out errorMessage))
                 return false;
             server = new ServerModel
             {
