@@ -71,10 +71,12 @@ namespace Tests
         }
 
         [Fact]
-        public void SpecificationGivesTheHostTheActionIdsALicenceElementAndTheIcons()
+        public void SpecificationGivesTheHostItsDeviceTreeTheActionIdsALicenceElementAndTheIcons()
         {
             XDocument spec = XDocument.Parse(AvigilonPlugin.Properties.Resources.PluginSpecs);
             Assert.Single(spec.Descendants("license"));
+            var devices = spec.Descendants("device").Select(device => (string)device.Attribute("namespaceid")).ToList();
+            Assert.All(spec.Descendants("device").Attributes("parentnamespaceid"), parent => Assert.Contains(parent.Value, devices));
             Assert.Equal(Enum.GetValues(typeof(VideoAction)).Cast<short>().Where(id => id != 0),
                          spec.Descendants("action").Select(action => (short)(int)action.Attribute("id")));
             Assert.Equal(new Size(48, 48), AvigilonPlugin.Properties.Resources.double_cam_48.Size);
@@ -85,6 +87,11 @@ namespace Tests
         {
             string message;
             Assert.False(ServerModel.Validate(new XElement("camera"), out message));
+            XElement camera = CameraXml(Server(), "DEV-PTZ-01-CAM", null).Root;
+            Assert.True(ServerModel.Validate(camera, out message));
+            camera.Element("server").Element("hostorip").Value = "";
+            Assert.False(ServerModel.Validate(camera, out message));
+            Assert.Contains("host", message);
             Assert.False(ServerModel.Validate(ServerXml(" ", "38880", "admin"), out message));
             Assert.Contains("host", message);
             Assert.False(ServerModel.Validate(ServerXml("nvr", "70000", "admin"), out message));
