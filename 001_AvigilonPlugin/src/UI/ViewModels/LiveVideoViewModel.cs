@@ -14,6 +14,7 @@ namespace AvigilonPlugin.UI.ViewModels
         private readonly CameraModel _camera;
         private readonly object _lock = new object();
         private IStreamGroup _streamGroup;
+        private AvigilonApiWrapper _wrapper;
         private CameraPtz _ptz;
         private bool _disposed;
 
@@ -35,11 +36,13 @@ namespace AvigilonPlugin.UI.ViewModels
         {
             ThreadPool.QueueUserWorkItem(state =>
             {
-                IStreamGroup streamGroup = new AvigilonApiWrapper().PlayLiveVideo(null, videoPanelHandle, _camera);
+                AvigilonApiWrapper wrapper = new AvigilonApiWrapper();
+                IStreamGroup streamGroup = wrapper.PlayLiveVideo(null, videoPanelHandle, _camera);
                 CameraPtz ptz = new CameraPtz(_camera);
                 lock (_lock)
                 {
                     _streamGroup = streamGroup;
+                    _wrapper = wrapper;
                     _ptz = ptz;
                     if (_disposed)
                         Dispose();
@@ -72,7 +75,7 @@ namespace AvigilonPlugin.UI.ViewModels
         }
 
         /// <summary>
-        /// Releases the stream group, also when the stream opens after this call.
+        /// Releases the stream group and its window, also when the stream opens after this call.
         /// </summary>
         public void Dispose()
         {
@@ -81,9 +84,12 @@ namespace AvigilonPlugin.UI.ViewModels
                 _disposed = true;
                 if (_streamGroup != null)
                     _streamGroup.Dispose();
+                if (_wrapper != null && _wrapper.m_streamWindow != null)
+                    _wrapper.m_streamWindow.Dispose();
                 if (_ptz != null)
                     _ptz.Dispose();
                 _streamGroup = null;
+                _wrapper = null;
                 _ptz = null;
             }
         }

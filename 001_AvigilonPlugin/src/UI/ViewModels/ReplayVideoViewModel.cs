@@ -14,6 +14,7 @@ namespace AvigilonPlugin.UI.ViewModels
         private readonly CameraModel _camera;
         private readonly object _lock = new object();
         private IStreamGroup _streamGroup;
+        private AvigilonApiWrapper _wrapper;
         private bool _disposed;
 
         public ReplayVideoViewModel(CameraModel camera)
@@ -34,10 +35,12 @@ namespace AvigilonPlugin.UI.ViewModels
         {
             ThreadPool.QueueUserWorkItem(state =>
             {
-                IStreamGroup streamGroup = new AvigilonApiWrapper().ReplayVideo(null, videoPanelHandle, _camera, _camera.ReplayBeginTime, _camera.ReplayEndTime);
+                AvigilonApiWrapper wrapper = new AvigilonApiWrapper();
+                IStreamGroup streamGroup = wrapper.ReplayVideo(null, videoPanelHandle, _camera, _camera.ReplayBeginTime, _camera.ReplayEndTime);
                 lock (_lock)
                 {
                     _streamGroup = streamGroup;
+                    _wrapper = wrapper;
                     if (_disposed)
                         Dispose();
                 }
@@ -45,7 +48,7 @@ namespace AvigilonPlugin.UI.ViewModels
         }
 
         /// <summary>
-        /// Releases the stream group, also when the stream opens after this call.
+        /// Releases the stream group and its window, also when the stream opens after this call.
         /// </summary>
         public void Dispose()
         {
@@ -54,7 +57,10 @@ namespace AvigilonPlugin.UI.ViewModels
                 _disposed = true;
                 if (_streamGroup != null)
                     _streamGroup.Dispose();
+                if (_wrapper != null && _wrapper.m_streamWindow != null)
+                    _wrapper.m_streamWindow.Dispose();
                 _streamGroup = null;
+                _wrapper = null;
             }
         }
     }
