@@ -1,6 +1,6 @@
-// Does the host program's part with the plug-in: loads it, reads its specification, validates and
-// discovers a video server, runs actions on its first camera and shows the live video in a WPF
-// window. WPF runs on Windows only.
+// Does the host program's part with the plug-in: loads it, reads its specification and licence, and
+// stops where the licence is not valid; otherwise validates and discovers a video server, runs
+// actions on its first camera and shows the live video in a WPF window. WPF runs on Windows only.
 // Usage: HostExample HOST PORT USER PASSWORD
 using System;
 using System.IO;
@@ -27,6 +27,12 @@ namespace HostExample
             plugin.Initialize(host);
             plugin.InitializeLogging(Path.GetTempPath());
             Console.WriteLine(plugin.PluginSpecification);
+            Console.WriteLine("Valid licence: {0}", plugin.ValidLicense);
+            if (!plugin.ValidLicense)
+            {
+                plugin.Dispose();
+                return;
+            }
 
             var server = new XDocument(new XElement("server", new XElement("hostorip", args[0]), new XElement("port", args[1]),
                                                     new XElement("username", args[2]), new XElement("password", args[3])));
