@@ -27,8 +27,9 @@ namespace HostExample
             plugin.Initialize(host);
             plugin.InitializeLogging(Path.GetTempPath());
             Console.WriteLine(plugin.PluginSpecification);
-            Console.WriteLine("Valid licence: {0}", plugin.ValidLicense);
-            if (!plugin.ValidLicense)
+            bool validLicense = plugin.ValidLicense;
+            Console.WriteLine("Valid licence: {0}", validLicense);
+            if (!validLicense)
             {
                 plugin.Dispose();
                 return;
