@@ -134,14 +134,39 @@ namespace Tests
         [Fact]
         public void DiscoverDescendentsListsTheServersCamerasWithTheirPtz()
         {
-            ServerModel server = LoggedInServer();
-            XDocument nodes = new AvigilonApiWrapper().DiscoverDescendents(server);
+            // The shipped data with a device that has no camera first and a hundred more cameras.
+            XDocument data = XDocument.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GalrarelNvr.xml"));
+            XElement nvr = data.Root.Element("server"), fixedDevice = nvr.Elements("device").Last();
+            nvr.AddFirst(new XElement("device", new XAttribute("id", "DEV-NONE-00")));
+            for (int i = 3; i < 103; i++)
+            {
+                var device = new XElement(fixedDevice);
+                device.SetAttributeValue("id", "DEV-FIX-" + i);
+                device.Element("entity").SetAttributeValue("id", "DEV-FIX-" + i + "-CAM");
+                nvr.Add(device);
+            }
+            string path = Path.GetTempFileName();
+            data.Save(path);
+            Environment.SetEnvironmentVariable("TORREVIO_NVR_DATA", path);
+            ServerModel server;
+            XDocument nodes;
+            try
+            {
+                server = LoggedInServer();
+                nodes = new AvigilonApiWrapper().DiscoverDescendents(server);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TORREVIO_NVR_DATA", null);
+                File.Delete(path);
+            }
 
             XElement collection = nodes.Root.Element("node");
             Assert.Equal("1084", collection.Element("parentnamespaceid").Value);
             var cameras = collection.Element("children").Elements("node")
                                     .Select(node => CameraModel.Parse(new XDocument(node.Element("configuration").Element("camera")))).ToList();
-            Assert.Equal(new[] { "DEV-PTZ-01-CAM", "DEV-FIX-02-CAM" }, cameras.Select(camera => camera.DeviceId));
+            Assert.Equal(102, cameras.Count);
+            Assert.Equal(new[] { "DEV-PTZ-01-CAM", "DEV-FIX-02-CAM", "DEV-FIX-3-CAM" }, cameras.Take(3).Select(camera => camera.DeviceId));
             Assert.Equal(new[] { true, true, true }, new[] { cameras[0].IsPTEnabled, cameras[0].IsZEnabled, cameras[0].IsSIMEnabled });
             Assert.Equal("DEV-PTZ-01-PTZ", cameras[0].PtzId);
             Assert.False(cameras[1].IsPTEnabled || cameras[1].IsZEnabled);

@@ -433,11 +433,10 @@ namespace AvigilonPlugin
                     for (int i = 0; i < cameraList.Length; i++)
                     {
                         CameraDetails cameraDetails = (CameraDetails)(cameraList.GetValue(i));
-                        // GetCameraList leaves unused slots unset, so the first empty device id
-                        // ends the list; an invalid device before a valid one therefore hides all
-                        // later cameras.
+                        // GetCameraList leaves the slots of invalid devices and of devices
+                        // without a camera unset: they are skipped.
                         if (string.IsNullOrWhiteSpace(cameraDetails.DeviceID))
-                            break;
+                            continue;
                         var camera = new CameraModel(cameraDetails.DeviceID, cameraDetails.LogicalID, cameraDetails.Name, cameraDetails.Desc, server, cameraDetails.GlobalNumber, cameraDetails.IsActive, 
                             cameraDetails.IsPTEnabled, cameraDetails.IsZEnabled, cameraDetails.IsSIMEnabled, cameraDetails.PtzID, -1, null, null);
 
@@ -483,8 +482,8 @@ namespace AvigilonPlugin
 
 
             int numberOfCameras = 0;
-            // Fixed capacity of 100; more devices than that make SetValue throw.
-            CameraDetails[] input = new CameraDetails[100];
+            // One slot for each of the NVR's devices.
+            CameraDetails[] input = new CameraDetails[server.NVR.Devices.Count];
             var nvrDevices = server.NVR.Devices;
             numberOfCameras = server.NVR.Devices.Count;
             for (int i = 0; i < numberOfCameras; i++)
