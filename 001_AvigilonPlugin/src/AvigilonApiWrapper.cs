@@ -156,9 +156,11 @@ namespace AvigilonPlugin
             catch (Exception e)
             {
                 AvigilonVideo.WriteToLog(e);
+                // A group that failed to open is released and the caller is given none.
+                if (pViewer != null)
+                    pViewer.Dispose();
+                pViewer = null;
             }
-            // On an exception the returned group is whatever was reached, possibly a group that
-            // was created but never played.
             return pViewer;
         }
 
@@ -220,6 +222,10 @@ namespace AvigilonPlugin
             catch (Exception e)
             {
                 AvigilonVideo.WriteToLog(e);
+                // A group that failed to open is released and the caller is given none.
+                if (pViewer != null)
+                    pViewer.Dispose();
+                pViewer = null;
             }
             return pViewer;
         }
@@ -370,8 +376,9 @@ namespace AvigilonPlugin
                 }
                 catch (SocketException)
                 {
+                    // Nothing is cached, so the next login resolves the name again.
                     resolvedIPAdd = null;
-                    server.IPfromHost = "0.0.0.0";
+                    server.IPfromHost = null;
 
                 }
 
