@@ -833,9 +833,10 @@ namespace AvigilonPlugin
                 Log.Info("Avigilon.DisplayVideoClip - build config objects from XML.");
 
                 // Resolve the plug-in variables in the action configuration
-                //   before it is passed to VideoActionBase.CreateFromXML.
+                //   before it is passed to VideoActionBase.CreateFromXML; their values are
+                //   escaped so that the configuration stays well-formed XML.
                 string message = xmlActionConfiguration.ToString().Replace("&lt;", "<").Replace("&gt;", ">");
-                List<PluginVariable> variables = PluginVariableHelper.Convert(pluginVariables);
+                List<PluginVariable> variables = PluginVariableHelper.Convert(pluginVariables.ToDictionary(pair => pair.Key, pair => System.Security.SecurityElement.Escape(pair.Value)));
                 IEnumerable<PluginVariable> usedVariables = PluginVariableHelper.ExtractPluginVariablesFromMessage(variables, message);
                 foreach (PluginVariable variable in usedVariables)
                 {
