@@ -229,6 +229,7 @@ namespace Tests
                 Assert.Equal(new Rectangle(0, 0, 1280, 720), panel.DisplayedSourceRect);
                 panel.Wheel(1200);
                 Assert.Equal(new Rectangle(256, 144, 768, 432), panel.DisplayedSourceRect);
+                Assert.Equal(new Rectangle(0, 0, 1280, 720), panel.SourceImageDimensions);
                 panel.Drag(-40);
                 Assert.Equal(333, panel.DisplayedSourceRect.X);
                 panel.Drag(4000);

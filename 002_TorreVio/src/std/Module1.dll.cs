@@ -484,18 +484,22 @@ namespace TorreVio
 			if (!this.m_openHandIcon.Equals(IntPtr.Zero))
 			{
 				Module1.DestroyIcon((HICON__*)this.m_openHandIcon.ToPointer());
+				this.m_openHandIcon = IntPtr.Zero;
 			}
 			if (!this.m_closedHandIcon.Equals(IntPtr.Zero))
 			{
 				Module1.DestroyIcon((HICON__*)this.m_closedHandIcon.ToPointer());
+				this.m_closedHandIcon = IntPtr.Zero;
 			}
 			if (!this.m_zoomInIcon.Equals(IntPtr.Zero))
 			{
 				Module1.DestroyIcon((HICON__*)this.m_zoomInIcon.ToPointer());
+				this.m_zoomInIcon = IntPtr.Zero;
 			}
 			if (!this.m_zoomOutIcon.Equals(IntPtr.Zero))
 			{
 				Module1.DestroyIcon((HICON__*)this.m_zoomOutIcon.ToPointer());
+				this.m_zoomOutIcon = IntPtr.Zero;
 			}
 			if (this.m_pGalrarelBitmap != null)
 			{
@@ -635,7 +639,7 @@ namespace TorreVio
 				StreamWindow streamWindow = this.m_streamWindow;
 				if (streamWindow != null)
 				{
-					return streamWindow.DisplayedSourceRect;
+					return streamWindow.SourceImageDimensions;
 				}
 				Rectangle result = default(Rectangle);
 				return result;
