@@ -810,7 +810,7 @@ namespace TorreVio
 		{
 			get
 			{
-				return EventType.DeviceMotionStart;
+				return EventType.DeviceFwUpgradeError;
 			}
 		}
 

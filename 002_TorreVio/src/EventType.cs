@@ -16,6 +16,7 @@ namespace TorreVio
         DeviceConnectionError,
         DeviceDigitalInputOff,
         DeviceDigitalInputOn,
+        DeviceFwUpgradeError,
         DeviceLprMatch,
         DeviceLprPlateFound,
         DeviceLprPlateLost,
