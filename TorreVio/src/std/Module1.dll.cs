@@ -440,17 +440,17 @@ namespace TorreVio
 			this.m_bDoubleClicking = false;
 			// If any setup step throws, the finally block disposes the half-built control before
 			// the exception leaves the constructor.
-			bool b = false;
+			bool constructed = false;
 			try
 			{
 				this.SetStyle(ControlStyles.Selectable, true);
 				this.UpdateStyles();
 				this.LoadResources_();
-				b = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!b)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -519,29 +519,29 @@ namespace TorreVio
 			{
 				// Detaches the panel from the previous window before attaching the new one, so a
 				// window never keeps pointing at a panel that has replaced it.
-				StreamWindow streamWindow = this.m_streamWindow;
-				if (streamWindow != null)
+				StreamWindow oldWindow = this.m_streamWindow;
+				if (oldWindow != null)
 				{
-					streamWindow.StreamControl = null;
+					oldWindow.StreamControl = null;
 				}
 				// A value that is not the concrete StreamWindow type is treated like null and
 				// leaves the panel unattached.
-				StreamWindow streamWindow2 = (object)value as StreamWindow;
-				this.m_streamWindow = streamWindow2;
-				if (streamWindow2 != null)
+				StreamWindow newWindow = value as StreamWindow;
+				this.m_streamWindow = newWindow;
+				if (newWindow != null)
 				{
 					// The first attached window supplies the overlays, unless Overlays was already
 					// set; after that the panel's own value is pushed onto every new window.
 					if (!this.m_bOverlaysApplied)
 					{
-						this.m_currentOverlays = streamWindow2.Overlays;
+						this.m_currentOverlays = newWindow.Overlays;
 						this.m_bOverlaysApplied = true;
 					}
 					this.Overlays = this.m_currentOverlays;
-					StreamWindow streamWindow3 = this.m_streamWindow;
-					if (streamWindow3 != null)
+					StreamWindow streamWindow = this.m_streamWindow;
+					if (streamWindow != null)
 					{
-						streamWindow3.StreamControl = this;
+						streamWindow.StreamControl = this;
 					}
 				}
 			}
@@ -556,25 +556,25 @@ namespace TorreVio
 			}
 			set
 			{
-				StreamWindow streamWindow = this.m_streamWindow;
-				if (streamWindow != null)
+				StreamWindow oldWindow = this.m_streamWindow;
+				if (oldWindow != null)
 				{
-					streamWindow.StreamControl = null;
+					oldWindow.StreamControl = null;
 				}
-				StreamWindow streamWindow2 = (object)value as StreamWindow;
-				this.m_streamWindow = streamWindow2;
-				if (streamWindow2 != null)
+				StreamWindow newWindow = value as StreamWindow;
+				this.m_streamWindow = newWindow;
+				if (newWindow != null)
 				{
 					if (!this.m_bOverlaysApplied)
 					{
-						this.m_currentOverlays = streamWindow2.Overlays;
+						this.m_currentOverlays = newWindow.Overlays;
 						this.m_bOverlaysApplied = true;
 					}
 					this.Overlays = this.m_currentOverlays;
-					StreamWindow streamWindow3 = this.m_streamWindow;
-					if (streamWindow3 != null)
+					StreamWindow streamWindow = this.m_streamWindow;
+					if (streamWindow != null)
 					{
-						streamWindow3.StreamControl = this;
+						streamWindow.StreamControl = this;
 					}
 				}
 			}
@@ -641,8 +641,7 @@ namespace TorreVio
 				{
 					return streamWindow.SourceImageDimensions;
 				}
-				Rectangle result = default(Rectangle);
-				return result;
+				return default(Rectangle);
 			}
 		}
 
@@ -656,8 +655,7 @@ namespace TorreVio
 				{
 					return streamWindow.DisplayedSourceRect;
 				}
-				Rectangle result = default(Rectangle);
-				return result;
+				return default(Rectangle);
 			}
 			set
 			{
@@ -720,31 +718,21 @@ namespace TorreVio
 				// when the action is ZoomIn or ZoomOut.
 				if (this.m_mouseAction != ImagePanelMouseAction.Pan && e.Button != MouseButtons.Right)
 				{
-					ImagePanelMouseAction imagePanelMouseAction = this.m_mouseAction;
-					if (imagePanelMouseAction == ImagePanelMouseAction.ZoomIn)
+					if (this.m_mouseAction == ImagePanelMouseAction.ZoomIn)
 					{
-						Size size = base.ClientSize;
-						Size size2 = base.ClientSize;
-						float num = (float)e.Y;
-						float num2 = (float)e.X;
 						// The click point is passed as a fraction of the client area; for example,
 						// x = 200 on a 400-pixel-wide panel gives 0.5. The step factor is 0.85.
-						this.StepZoomIn_(num2 / (float)size2.Width, num / (float)size.Height, 0.85f);
+						this.StepZoomIn_((float)e.X / base.ClientSize.Width, (float)e.Y / base.ClientSize.Height, 0.85f);
 					}
-					else if (imagePanelMouseAction == ImagePanelMouseAction.ZoomOut)
+					else if (this.m_mouseAction == ImagePanelMouseAction.ZoomOut)
 					{
-						Size size3 = base.ClientSize;
-						Size size4 = base.ClientSize;
-						float num3 = (float)e.Y;
-						float num4 = (float)e.X;
-						this.StepZoomOut_(num4 / (float)size4.Width, num3 / (float)size3.Height, 0.85f);
+						this.StepZoomOut_((float)e.X / base.ClientSize.Width, (float)e.Y / base.ClientSize.Height, 0.85f);
 					}
 				}
 				else
 				{
 					this.m_bPanning = true;
-					Point location = e.Location;
-					this.m_lastMousePt = location;
+					this.m_lastMousePt = e.Location;
 					this.ResetCursor_();
 				}
 			}
@@ -757,17 +745,16 @@ namespace TorreVio
 			{
 				// The offset is last point minus current, so dragging right by 40 pixels on a
 				// 400-pixel panel moves the view by -0.1 of its width.
-				int num = this.m_lastMousePt.X - e.X;
-				int num2 = this.m_lastMousePt.Y - e.Y;
-				if (num != 0 || num2 != 0)
+				int dx = this.m_lastMousePt.X - e.X;
+				int dy = this.m_lastMousePt.Y - e.Y;
+				if (dx != 0 || dy != 0)
 				{
-					PointF relativePoint = new PointF((float)((double)((float)num) / (double)((float)this.Width)), (float)((double)((float)num2) / (double)((float)this.Height)));
+					PointF relativePoint = new PointF((float)dx / this.Width, (float)dy / this.Height);
 					this.Move(relativePoint);
 				}
 				// Updates the reference point even when nothing moved, so every later delta is
 				// measured from the newest position.
-				Point location = e.Location;
-				this.m_lastMousePt = location;
+				this.m_lastMousePt = e.Location;
 			}
 			base.OnMouseMove(e);
 		}
@@ -776,29 +763,27 @@ namespace TorreVio
 		{
 			if (this.m_bAutoMouse)
 			{
-				float num = (float)e.X;
-				float num2 = (float)((double)num / (double)((float)this.Width));
-				float num3 = (float)e.Y;
-				float num4 = (float)((double)num3 / (double)((float)this.Height));
+				float x = (float)e.X / this.Width;
+				float y = (float)e.Y / this.Height;
 				// One standard wheel notch (120) gives 0.04, so the zoom factor is 0.96; the
 				// magnitude is capped at 1 so the factor never drops below 0.
-				float num5 = (float)e.Delta / 3000f;
-				if (num5 > 0f)
+				float step = e.Delta / 3000f;
+				if (step > 0f)
 				{
-					if (num5 > 1f)
+					if (step > 1f)
 					{
-						num5 = 1f;
+						step = 1f;
 					}
-					this.StepZoomIn_(num2, num4, (float)(1.0 - (double)num5));
+					this.StepZoomIn_(x, y, 1f - step);
 				}
-				else if (num5 < 0f)
+				else if (step < 0f)
 				{
-					num5 *= -1f;
-					if (num5 > 1f)
+					step *= -1f;
+					if (step > 1f)
 					{
-						num5 = 1f;
+						step = 1f;
 					}
-					this.StepZoomOut_(num2, num4, (float)(1.0 - (double)num5));
+					this.StepZoomOut_(x, y, 1f - step);
 				}
 			}
 			base.OnMouseWheel(e);
@@ -812,41 +797,33 @@ namespace TorreVio
 			// draws the image itself.
 			if (base.DesignMode)
 			{
-				Color white = Color.Black;
-				e.Graphics.Clear(white);
+				e.Graphics.Clear(Color.Black);
 				if (this.m_pGalrarelBitmap == null)
 				{
 					this.LoadBitmap_("GalrarelLogo", ref this.m_pGalrarelBitmap);
 				}
 				if (this.m_pGalrarelBitmap != null)
 				{
-					Size clientSize = base.ClientSize;
-					Size clientSize2 = base.ClientSize;
-					Rectangle rectangle = new Rectangle((clientSize2.Width - this.m_pGalrarelBitmap.Width) / 2, (clientSize.Height - this.m_pGalrarelBitmap.Height) / 2 - 5, this.m_pGalrarelBitmap.Width, this.m_pGalrarelBitmap.Height);
-					Size clientSize3 = base.ClientSize;
-					Size clientSize4 = base.ClientSize;
+					Rectangle logoRect = new Rectangle((base.ClientSize.Width - this.m_pGalrarelBitmap.Width) / 2, (base.ClientSize.Height - this.m_pGalrarelBitmap.Height) / 2 - 5, this.m_pGalrarelBitmap.Width, this.m_pGalrarelBitmap.Height);
 					// The caption area starts 5 pixels below the logo and runs to the bottom of
 					// the client area.
-					int num = -5 - rectangle.Bottom;
-					Rectangle rectangle2 = new Rectangle(0, rectangle.Bottom + 5, clientSize4.Width, clientSize3.Height + num);
-					StringFormat stringFormat2 = new StringFormat(StringFormatFlags.LineLimit);
-					bool flag = false;
+					Rectangle captionRect = new Rectangle(0, logoRect.Bottom + 5, base.ClientSize.Width, base.ClientSize.Height - 5 - logoRect.Bottom);
+					stringFormat = new StringFormat(StringFormatFlags.LineLimit);
+					bool drawn = false;
 					try
 					{
-						stringFormat = stringFormat2;
 						stringFormat.Alignment = StringAlignment.Center;
 						stringFormat.LineAlignment = StringAlignment.Near;
 						Rectangle srcRect = new Rectangle(0, 0, this.m_pGalrarelBitmap.Width, this.m_pGalrarelBitmap.Height);
-						e.Graphics.DrawImage(this.m_pGalrarelBitmap, rectangle, srcRect, GraphicsUnit.Pixel);
-						RectangleF layoutRectangle = rectangle2;
-						e.Graphics.DrawString("Galrarel Control Center .NET SDK Image Panel", SystemFonts.DialogFont, Brushes.White, layoutRectangle, stringFormat);
-						flag = true;
+						e.Graphics.DrawImage(this.m_pGalrarelBitmap, logoRect, srcRect, GraphicsUnit.Pixel);
+						e.Graphics.DrawString("Galrarel Control Center .NET SDK Image Panel", SystemFonts.DialogFont, Brushes.White, captionRect, stringFormat);
+						drawn = true;
 					}
 					finally
 					{
 						// Disposes the format here only if drawing threw; on success it is
 						// disposed after the try block, so it is never disposed twice.
-						if (!flag)
+						if (!drawn)
 						{
 							stringFormat.Dispose();
 						}
@@ -914,10 +891,9 @@ namespace TorreVio
 			case 524:
 				if (this.m_streamWindow != null)
 				{
-					IntPtr wParam = m.WParam;
 					// For X buttons, the high word of WParam gives which button was released; a
 					// value of 2 means XButton2.
-					if ((int)(unchecked((ushort)(wParam.ToInt32() >> 16))) == 2)
+					if (unchecked((ushort)(m.WParam.ToInt32() >> 16)) == 2)
 					{
 						this.HandleMouseUp_(ref m, MouseButtons.XButton2);
 					}
@@ -948,7 +924,7 @@ namespace TorreVio
 
 		private void LoadResources_()
 		{
-			string text = null;
+			string baseName = null;
 			Assembly executingAssembly = Assembly.GetExecutingAssembly();
 			if (executingAssembly != null)
 			{
@@ -958,24 +934,24 @@ namespace TorreVio
 				string[] manifestResourceNames = executingAssembly.GetManifestResourceNames();
 				for (int i = 0; i < manifestResourceNames.Length; i++)
 				{
-					string text2 = manifestResourceNames[i];
-					if (regex.IsMatch(text2))
+					string resourceName = manifestResourceNames[i];
+					if (regex.IsMatch(resourceName))
 					{
-						text = text2;
-						int num = text2.LastIndexOf('.');
-						if (num >= 0)
+						baseName = resourceName;
+						int extensionStart = resourceName.LastIndexOf('.');
+						if (extensionStart >= 0)
 						{
-							text = text2.Remove(num);
+							baseName = resourceName.Remove(extensionStart);
 						}
 					}
 				}
-				if (text != null)
+				if (baseName != null)
 				{
 					// Any failure loading resources is ignored, so the panel still works with
 					// default cursors.
 					try
 					{
-						this.m_pResourceManager = new ResourceManager(text, executingAssembly);
+						this.m_pResourceManager = new ResourceManager(baseName, executingAssembly);
 						this.LoadCursor_("ImagePanCursor", ref this.m_openHandIcon, ref this.m_pOpenHandCursor);
 						this.LoadCursor_("ImagePanGrabCursor", ref this.m_closedHandIcon, ref this.m_pClosedHandCursor);
 						this.LoadCursor_("ImageZoomInCursor", ref this.m_zoomInIcon, ref this.m_pZoomInCursor);
@@ -999,8 +975,7 @@ namespace TorreVio
 					{
 						// The HICON is kept in its own field because Cursor does not take
 						// ownership of it; ReleaseResources_ destroys it.
-						IntPtr intPtr = bitmap.GetHicon();
-						hIcon = intPtr;
+						hIcon = bitmap.GetHicon();
 						pCursor = new Cursor(hIcon);
 					}
 				}
@@ -1016,8 +991,7 @@ namespace TorreVio
 			{
 				try
 				{
-					object @object = this.m_pResourceManager.GetObject(pString);
-					pBitmap = (@object as Bitmap);
+					pBitmap = this.m_pResourceManager.GetObject(pString) as Bitmap;
 				}
 				catch (Exception)
 				{
@@ -1033,22 +1007,21 @@ namespace TorreVio
 		{
 			if (this.m_bAutoMouse)
 			{
-				ImagePanelMouseAction imagePanelMouseAction = this.m_mouseAction;
-				if (imagePanelMouseAction != ImagePanelMouseAction.None)
+				if (this.m_mouseAction != ImagePanelMouseAction.None)
 				{
 					if (this.m_bPanning)
 					{
 						this.Cursor = this.m_pClosedHandCursor;
 					}
-					else if (imagePanelMouseAction == ImagePanelMouseAction.Pan)
+					else if (this.m_mouseAction == ImagePanelMouseAction.Pan)
 					{
 						this.Cursor = this.m_pOpenHandCursor;
 					}
-					else if (imagePanelMouseAction == ImagePanelMouseAction.ZoomIn)
+					else if (this.m_mouseAction == ImagePanelMouseAction.ZoomIn)
 					{
 						this.Cursor = this.m_pZoomInCursor;
 					}
-					else if (imagePanelMouseAction == ImagePanelMouseAction.ZoomOut)
+					else if (this.m_mouseAction == ImagePanelMouseAction.ZoomOut)
 					{
 						this.Cursor = this.m_pZoomOutCursor;
 					}
@@ -1060,12 +1033,10 @@ namespace TorreVio
 
 		private void HandleMouseUp_(ref Message m, MouseButtons button)
 		{
-			IntPtr lParam = m.LParam;
 			// Coordinates are read as unsigned 16-bit words, so a negative position from outside
 			// the client area wraps to a large value.
-			int x = (int)(unchecked((ushort)lParam.ToInt32()));
-			IntPtr lParam2 = m.LParam;
-			int y = (int)(unchecked((ushort)(lParam2.ToInt32() >> 16)));
+			int x = unchecked((ushort)m.LParam.ToInt32());
+			int y = unchecked((ushort)(m.LParam.ToInt32() >> 16));
 			if (base.GetStyle(ControlStyles.StandardClick))
 			{
 				if (this.m_bDoubleClicking && base.GetStyle(ControlStyles.StandardDoubleClick))
