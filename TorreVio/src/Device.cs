@@ -93,7 +93,7 @@ namespace TorreVio
 				}
 				finally
 				{
-					((IDisposable)this.m_mapMutex).Dispose();
+					this.m_mapMutex.Dispose();
 				}
 			}
 			else

@@ -94,7 +94,7 @@ namespace TorreVio
             }
             finally
             {
-                ((IDisposable)m_mutex).Dispose();
+                m_mutex.Dispose();
             }
         }
 

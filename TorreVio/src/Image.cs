@@ -18,13 +18,13 @@ namespace TorreVio {
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing) {
             if (disposing) {
-                ((System.IDisposable)m_pImage).Dispose();
+                m_pImage.Dispose();
             }
         }
         public void Dispose() {
             Dispose(true);
             // Finalization is suppressed only after Dispose(true) has released m_pImage.
-            System.GC.SuppressFinalize((object)this);
+            System.GC.SuppressFinalize(this);
         }
     }
 }

@@ -17,14 +17,7 @@ namespace Owl
 		/// </summary>
 		protected virtual void Dispose(bool disposing)
 		{
-			if (disposing)
-			{
-				Clear();
-			}
-			else
-			{
-				Clear();
-			}
+			Clear();
 		}
 
 		public void Dispose()

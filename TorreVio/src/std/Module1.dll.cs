@@ -263,12 +263,8 @@ namespace TorreVio
 		{
 			get
 			{
-				checked
-				{
-					// One below the in-progress value, 0xFFFFFFFFFFFFFFFE; the unchecked cast
-					// keeps the checked block from rejecting the negative literal.
-					return unchecked((ulong)(-2L));
-				}
+				// One below the in-progress value, 0xFFFFFFFFFFFFFFFE.
+				return unchecked((ulong)(-2L));
 			}
 		}
 
