@@ -67,15 +67,15 @@ namespace TorreVio
 		{
 			// The order must match the ManualRecordStateChangeHandler parameters: nvrUuid,
 			// deviceId, then the recording flag.
-			object[] anArray = new object[3];
-			anArray[0] = StringOps.StdStringToSystemString(nvrUuid);
-			anArray[1] = StringOps.StdStringToSystemString(deviceId);
-			anArray[2] = bIsManuallyRecording;
+			object[] args = new object[3];
+			args[0] = StringOps.StdStringToSystemString(nvrUuid);
+			args[1] = StringOps.StdStringToSystemString(deviceId);
+			args[2] = bIsManuallyRecording;
 			this
 				.Invoker
 				.BeginInvoke(
 					(ManualRecordStateChangeHandler)RaiseManualRecordStateChangeEventGuiT_,
-					anArray);
+					args);
 		}
 
 		public unsafe void HandleManualRecordErrorEvent(
@@ -86,15 +86,15 @@ namespace TorreVio
 		{
 			// Same order as ManualRecordErrorHandler: nvrUuid, deviceId, the recording flag, then
 			// the error.
-			object[] anArray = new object[4];
-			anArray[0] = StringOps.StdStringToSystemString(nvrUuid);
-			anArray[1] = StringOps.StdStringToSystemString(deviceId);
-			anArray[2] = bIsManuallyRecording;
+			object[] args = new object[4];
+			args[0] = StringOps.StdStringToSystemString(nvrUuid);
+			args[1] = StringOps.StdStringToSystemString(deviceId);
+			args[2] = bIsManuallyRecording;
 			// The native error code is cast to the managed AvgError enum before it crosses
 			// threads.
-			anArray[3] = (AvgError)error;
+			args[3] = (AvgError)error;
 			this.Invoker.BeginInvoke(
-				(ManualRecordErrorHandler)RaiseManualRecordErrorEventGuiT_, anArray);
+				(ManualRecordErrorHandler)RaiseManualRecordErrorEventGuiT_, args);
 		}
 		#endregion Publics
 

@@ -18,7 +18,7 @@ namespace TorreVio
 			FileArchive pFileArchive = m_parent.Target as FileArchive;
 			// A null Target fails this test, so nothing is forwarded after the archive is
 			// collected.
-			if (pFileArchive is FileArchive)
+			if (pFileArchive != null)
 			{
 				pFileArchive.HandleInfoChangedEvent();
 			}

@@ -16,8 +16,8 @@ namespace TorreVio
 		public void HandleNvrInfoChange()
 		{
 			Nvr pNvr = m_parent.Target as Nvr;
-			// This also rejects a collected parent, because a null reference is never "is Nvr".
-			if (pNvr is Nvr)
+			// Null once the Nvr has been collected.
+			if (pNvr != null)
 			{
 				pNvr.HandleInfoChangedEvent();
 			}
@@ -27,7 +27,7 @@ namespace TorreVio
 			bool bReady)
 		{
 			Nvr pNvr = m_parent.Target as Nvr;
-			if (pNvr is Nvr)
+			if (pNvr != null)
 			{
 				pNvr.HandleNvrReadyEvent(bReady);
 			}
