@@ -19,30 +19,30 @@ namespace AvigilonPlugin
         public IStreamWindow m_streamWindow { get; set; }
         public ImagePanel m_imagePanel { get; set; }
 
-        private delegate void controlDelegate(ImagePanel m_imagePanel, IStreamWindow m_streamWindow, IntPtr videoPictureBoxHandle);
+        private delegate void controlDelegate(ImagePanel imagePanel, IStreamWindow streamWindow, IntPtr videoPictureBoxHandle);
 
         public AvigilonApiWrapper()
         {
             m_streamWindow = null;
         }
 
-        private void setControl(ImagePanel m_imagePanel, IStreamWindow m_streamWindow, IntPtr videoPictureBoxHandle)
+        private void setControl(ImagePanel imagePanel, IStreamWindow streamWindow, IntPtr videoPictureBoxHandle)
         {
             Control c = Control.FromHandle(videoPictureBoxHandle);
             // Controls must be changed on the thread that created them, so calls from other
             // threads are marshalled through Invoke and re-enter this method.
             if (c.InvokeRequired)
             {
-                c.Invoke(new controlDelegate(setControl), m_imagePanel, m_streamWindow, videoPictureBoxHandle);
+                c.Invoke(new controlDelegate(setControl), imagePanel, streamWindow, videoPictureBoxHandle);
             }
             else
             {
                 // The panel fills the host control; default mouse handling is turned off.
-                c.Controls.Add(m_imagePanel);
-                m_imagePanel.DefaultMouseBehavior = false;
-                m_imagePanel.StreamWindow = m_streamWindow;
-                m_imagePanel.Visible = true;
-                m_imagePanel.Dock = DockStyle.Fill;
+                c.Controls.Add(imagePanel);
+                imagePanel.DefaultMouseBehavior = false;
+                imagePanel.StreamWindow = streamWindow;
+                imagePanel.Visible = true;
+                imagePanel.Dock = DockStyle.Fill;
             }
         }
         public Size resizeCamera(IEntityCamera avcam, int width)
@@ -283,7 +283,7 @@ namespace AvigilonPlugin
             if (ipAdd == null)
             {
                 // Convert.ToInt32 throws if the port text is not a number.
-                ipEndPt = new IPEndPoint(IPAddress.Parse("0.0.0.0"), Convert.ToInt32(server.Port));
+                ipEndPt = new IPEndPoint(IPAddress.Any, Convert.ToInt32(server.Port));
             }
             else
             {
@@ -488,12 +488,12 @@ namespace AvigilonPlugin
             }
 
 
-            int numberOfCameras = 0;
+            int numberOfDevices = 0;
             // One slot for each of the NVR's devices.
             CameraDetails[] input = new CameraDetails[server.NVR.Devices.Count];
             var nvrDevices = server.NVR.Devices;
-            numberOfCameras = server.NVR.Devices.Count;
-            for (int i = 0; i < numberOfCameras; i++)
+            numberOfDevices = server.NVR.Devices.Count;
+            for (int i = 0; i < numberOfDevices; i++)
             {
                 CameraDetails cd = new CameraDetails();
                 if (nvrDevices[i].Valid)
@@ -518,9 +518,9 @@ namespace AvigilonPlugin
                                 PtzCapapabilities caps = entPtz.Capabilities;
                                 // Each flag is true when its capability bit is set in the PTZ
                                 // entity's capabilities.
-                                cd.IsPTEnabled = !((caps & PtzCapapabilities.HasPanTilt) == (PtzCapapabilities)0);
-                                cd.IsZEnabled = !((caps & PtzCapapabilities.HasZoomControl) == (PtzCapapabilities)0);
-                                cd.IsSIMEnabled = (!((caps & PtzCapapabilities.HasSimPanTilt) == (PtzCapapabilities)0));
+                                cd.IsPTEnabled = !((caps & PtzCapapabilities.HasPanTilt) == PtzCapapabilities.None);
+                                cd.IsZEnabled = !((caps & PtzCapapabilities.HasZoomControl) == PtzCapapabilities.None);
+                                cd.IsSIMEnabled = (!((caps & PtzCapapabilities.HasSimPanTilt) == PtzCapapabilities.None));
                             }
                         }
                     }
