@@ -438,19 +438,19 @@ namespace AvigilonPlugin
                             // This casts the view, not its DataContext, so only views that
                             // themselves implement IDisposable are disposed; the map entry is
                             // removed in every case.
-                            IDisposable viewModel = _deviceUiMap[deviceNamespaceId] as IDisposable;
-                            if (viewModel != null)
+                            IDisposable view = _deviceUiMap[deviceNamespaceId] as IDisposable;
+                            if (view != null)
                             {
-                                viewModel.Dispose();
+                                view.Dispose();
                             }
                         }
                         break;
                     case AvigilonVideoCameraNamespaceId:
                         {
-                            IDisposable viewModel = _deviceUiMap[deviceNamespaceId] as IDisposable;
-                            if (viewModel != null)
+                            IDisposable view = _deviceUiMap[deviceNamespaceId] as IDisposable;
+                            if (view != null)
                             {
-                                viewModel.Dispose();
+                                view.Dispose();
                             }
                         }
                         break;
@@ -524,13 +524,13 @@ namespace AvigilonPlugin
                         {
                             cameraModel = CameraModel.Parse(xmlDeviceConfig);
                         }
-                        DisplayVideoClipAction videoAction1 = DisplayVideoClipAction.CreateFromXML(xmlActionConfig);
+                        DisplayVideoClipAction displayVideoClipAction = DisplayVideoClipAction.CreateFromXML(xmlActionConfig);
                         if (cameraModel != null)
                         {
                             // The clip control is created only when the device configuration
                             // parses; otherwise ReadActionConfiguration returns XML from the
                             // previous control, if one exists.
-                            _displayClipControl = new DisplayVideoClipConfig(videoAction1);
+                            _displayClipControl = new DisplayVideoClipConfig(displayVideoClipAction);
                             uiElement = _displayClipControl;
                         }
                     }
@@ -544,7 +544,6 @@ namespace AvigilonPlugin
                         }
                         GotoPresetAction gotoPresetAction = GotoPresetAction.CreateFromXML(xmlActionConfig);
                         _gotoPresetConfigViewModel = new GotoPresetConfigViewModel(gotoPresetAction, xmlDeviceConfig);
-                        var gotoPresetAction1 = GotoPresetAction.CreateFromXML(xmlActionConfig);
                         // The view model is built even when the camera has no presets or the
                         // device configuration is null, so ReadActionConfiguration can still
                         // return its XML while no control is shown.

@@ -79,11 +79,11 @@ namespace AvigilonPlugin.Actions
                     XElement presetElement = configElement.Element(XML_PresetId);
                     if (presetElement != null)
                     {
-                        string moveAction = presetElement.Value;
+                        string presetIdText = presetElement.Value;
                         int presetId = -1;
                         // A failed parse sets presetId to 0, which passes the check below, so
                         // non-numeric text becomes preset 0.
-                        int.TryParse(moveAction, out presetId);
+                        int.TryParse(presetIdText, out presetId);
                         // Negative ids, including the -1 default, produce no action.
                         if (presetId > -1)
                         {
